@@ -296,9 +296,10 @@ public class PlayerDataManager
     /// </summary>
     public static int GetCurrentSelectMission(string region)
     {
-        int num = -1;
+        int num;
         if (!selectMissions.TryGetValue(region, out num))
         {
+            num = -1;
             selectMissions.Add(region, num);
         }
         return num;
@@ -784,12 +785,12 @@ public class PlayerDataManager
 
     public static bool ReadNotification(int index)
     {
-        return false;
+        return (PlayerPrefs.GetInt("current_notification_" + index, 1) == 1);
     }
 
     public static bool ReadNotificationTips(int index)
     {
-        return false;
+        return (PlayerPrefs.GetInt("current_notification_tips" + index, 1) == 1);
     }
 
     public static bool ReadSound()
