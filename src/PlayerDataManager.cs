@@ -1062,7 +1062,8 @@ public class PlayerDataManager
     /// <summary>
     /// Stores the device boot moment as wall-clock milliseconds minus elapsed real time, and the
     /// arithmetic treats that elapsed time as milliseconds. On a later run, a boot estimate that
-    /// drifts by more than 2 s means the wall clock moved.
+    /// drifts by more than 2 s means the wall clock moved, unless the elapsed time is below the one
+    /// stored on the last run, which means the device restarted.
     /// </summary>
     public static void UpdateNoChangeTime()
     {
@@ -1105,6 +1106,7 @@ public class PlayerDataManager
                         timeOffsetMillis = -num4;
                     }
                 }
+                PlayerPrefs.SetString("ElapsedRealTime", elapsedRealTime.ToString());
             }
         }
     }

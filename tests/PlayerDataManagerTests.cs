@@ -126,6 +126,11 @@ public class PlayerDataManagerTests
         PlayerDataManager.UpdateNoChangeTime();
         Assert.Equal(0L, PlayerDataManager.timeOffsetMillis);
         Assert.InRange(long.Parse(PlayerPrefs.GetString("systmStartTime")), boot - 500L, boot + 500L);
+        // Each run keeps its elapsed time, so a restart opened later in the new boot than the first
+        // run was is still caught.
+        PlayerPrefs.SetString("ElapsedRealTime", "0");
+        PlayerDataManager.UpdateNoChangeTime();
+        Assert.InRange(long.Parse(PlayerPrefs.GetString("ElapsedRealTime")), 1L, game.GetElapsedRealTime());
     }
 
     [Fact]
