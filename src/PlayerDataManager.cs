@@ -354,10 +354,10 @@ public class PlayerDataManager
     {
         if (playerEnergy >= DEFAULT_ENERGY)
         {
-            return (long)-1;
+            return -1L;
         }
         long num = (DEFAULT_ENERGY - playerEnergy - 1) * ENERGY_RETIME;
-        long ticks = DateTime.UtcNow.AddMilliseconds((double)timeOffsetMillis).Ticks;
+        long ticks = DateTime.UtcNow.AddMilliseconds(timeOffsetMillis).Ticks;
         long num3 = NextEnergyTime.Ticks - ticks;
         // A tick that is already due counts as zero seconds, not as a negative time.
         if (num3 <= -1L)
@@ -397,7 +397,7 @@ public class PlayerDataManager
             time = DateTime.UtcNow;
             PlayerPrefs.SetString("game_first_start_time_", utcNow.ToString());
         }
-        return time.AddHours((double)deltaHour);
+        return time.AddHours(deltaHour);
     }
 
     public static int GetGameFaiure()
@@ -445,7 +445,7 @@ public class PlayerDataManager
     /// </summary>
     public static long GetNexRecordTimeOk()
     {
-        long ticks = DateTime.UtcNow.AddMilliseconds((double)timeOffsetMillis).Ticks;
+        long ticks = DateTime.UtcNow.AddMilliseconds(timeOffsetMillis).Ticks;
         return (NextEnergyTime.Ticks - ticks);
     }
 
@@ -1049,7 +1049,7 @@ public class PlayerDataManager
 
     public static void UpdateDataTime()
     {
-        datatime = DateTime.UtcNow.AddMilliseconds((double)timeOffsetMillis);
+        datatime = DateTime.UtcNow.AddMilliseconds(timeOffsetMillis);
         PlayerPrefs.SetString("current_addenergy_time_", datatime.ToString());
     }
 
@@ -1120,7 +1120,7 @@ public class PlayerDataManager
     {
         if (playerEnergy < DEFAULT_ENERGY)
         {
-            long num = DateTime.UtcNow.AddMilliseconds((double)timeOffsetMillis).Ticks - datatime.Ticks;
+            long num = DateTime.UtcNow.AddMilliseconds(timeOffsetMillis).Ticks - datatime.Ticks;
             if (num > 0L)
             {
                 TimeSpan span = new TimeSpan(num);
@@ -1134,7 +1134,7 @@ public class PlayerDataManager
                         playerEnergy = DEFAULT_ENERGY;
                     }
                     PlayerPrefs.SetInt("current_player_energy_", playerEnergy);
-                    UpdateDataTime(datatime.AddSeconds((double)(num2 * ENERGY_RETIME)));
+                    UpdateDataTime(datatime.AddSeconds(num2 * ENERGY_RETIME));
                 }
             }
         }
@@ -1231,7 +1231,7 @@ public class PlayerDataManager
     {
         get
         {
-            return datatime.AddSeconds((double)ENERGY_RETIME);
+            return datatime.AddSeconds(ENERGY_RETIME);
         }
     }
 
