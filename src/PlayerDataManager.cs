@@ -235,8 +235,7 @@ public class PlayerDataManager
     /// </summary>
     public static bool GetCachePackBuyOk(string key)
     {
-        bool flag = false;
-        flag = PlayerPrefs.GetInt(key, 0) == 1;
+        bool flag = PlayerPrefs.GetInt(key, 0) == 1;
         PlayerPrefs.DeleteKey(key);
         return flag;
     }
@@ -560,8 +559,7 @@ public class PlayerDataManager
     public static int GetUpgrade(long state, int index)
     {
         int num = (index * 4) + 1;
-        long num2 = 15L;
-        return (((int)(state >> num)) & ((int)num2));
+        return (((int)(state >> num)) & 15);
     }
 
     public static bool GetUpgradeHelpTips()
@@ -665,8 +663,7 @@ public class PlayerDataManager
                 PlayerPrefs.SetInt("firstOpen", 0);
             }
             bonusIndex = PlayerPrefs.GetInt("BonusCount", -1);
-            bonusTime = string.Empty + 0L;
-            bonusTime = PlayerPrefs.GetString("BonusTime", bonusTime);
+            bonusTime = PlayerPrefs.GetString("BonusTime", "0");
         }
     }
 
@@ -1086,7 +1083,6 @@ public class PlayerDataManager
                 if (Math.Abs(num4) > 2000L)
                 {
                     string s = PlayerPrefs.GetString("ElapsedRealTime", "_");
-                    num3 = 0L;
                     if (!long.TryParse(s, out num3))
                     {
                         num3 = 0L;
