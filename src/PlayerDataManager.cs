@@ -27,7 +27,7 @@ public class PlayerDataManager
     /// <summary>
     /// Ticks per day, in 100-nanosecond ticks: 86,400 seconds × 10,000,000 = 864,000,000,000.
     /// </summary>
-    public const long DAYCOUNTTICK = 864000000000L;
+    public const long DAYCOUNTTICK = TimeSpan.TicksPerDay;
     /// <summary>
     /// The seven-day bonus turns server seconds into day numbers by integer division, so a day
     /// rolls over at each multiple of 86,400 on the server clock.
@@ -83,7 +83,7 @@ public class PlayerDataManager
     private static int batteryCount = 2;
     private static int DRINK_DEFAULT = 1;
     public static int DEFAULT_ENERGY = 20;
-    private static int playerEnergy = 20;
+    private static int playerEnergy = DEFAULT_ENERGY;
     private static int ENERGY_RETIME = 300;
     private static int coinsOne = 5000;
     private static int coinsTwo = 50;
@@ -1074,12 +1074,12 @@ public class PlayerDataManager
                 long result = -1L;
                 if (!long.TryParse(str, out result))
                 {
-                    result = (DateTime.UtcNow.Ticks / 10000L) - elapsedRealTime;
+                    result = (DateTime.UtcNow.Ticks / TimeSpan.TicksPerMillisecond) - elapsedRealTime;
                     PlayerPrefs.SetString("systmStartTime", result.ToString());
                     PlayerPrefs.SetString("ElapsedRealTime", elapsedRealTime.ToString());
                 }
                 long num3 = 0L;
-                long num4 = ((DateTime.UtcNow.Ticks / 10000L) - elapsedRealTime) - result;
+                long num4 = ((DateTime.UtcNow.Ticks / TimeSpan.TicksPerMillisecond) - elapsedRealTime) - result;
                 if (Math.Abs(num4) > 2000L)
                 {
                     string s = PlayerPrefs.GetString("ElapsedRealTime", "_");
@@ -1092,7 +1092,7 @@ public class PlayerDataManager
                     if (elapsedRealTime < num3)
                     {
                         PlayerPrefs.SetString("ElapsedRealTime", elapsedRealTime.ToString());
-                        PlayerPrefs.SetString("systmStartTime", ((DateTime.UtcNow.Ticks / 10000L) - elapsedRealTime).ToString());
+                        PlayerPrefs.SetString("systmStartTime", ((DateTime.UtcNow.Ticks / TimeSpan.TicksPerMillisecond) - elapsedRealTime).ToString());
                         timeOffsetMillis = 0L;
                     }
                     else
