@@ -160,9 +160,9 @@ public class PlayerDataManager
 
     public static void AddGameTimes()
     {
-        int num = GetGameTimes();
-        num++;
-        PlayerPrefs.SetInt("game_times_", num);
+        int gameTimes = GetGameTimes();
+        gameTimes++;
+        PlayerPrefs.SetInt("game_times_", gameTimes);
     }
 
     public static void AddPlayerLevelupReward()
@@ -177,14 +177,14 @@ public class PlayerDataManager
     /// </summary>
     public static bool AddPlayerValue(int value)
     {
-        int item = PlayerPrefs.GetInt("player_level_value_", 0) + value;
-        PlayerPrefs.SetInt("player_level_value_", item);
+        int playerValue = PlayerPrefs.GetInt("player_level_value_", 0) + value;
+        PlayerPrefs.SetInt("player_level_value_", playerValue);
         int currentLevel = GetPlayerLevel();
-        int num2 = FromPlayerValueToLevel(currentLevel, item);
-        if (num2 != currentLevel)
+        int newLevel = FromPlayerValueToLevel(currentLevel, playerValue);
+        if (newLevel != currentLevel)
         {
-            playerLevel = num2;
-            PlayerPrefs.SetInt("player_level_", num2);
+            playerLevel = newLevel;
+            PlayerPrefs.SetInt("player_level_", newLevel);
             return true;
         }
         return false;
@@ -215,11 +215,11 @@ public class PlayerDataManager
     /// </summary>
     public static int FromPlayerValueToLevel(int level, int value)
     {
-        int num = DataManager.GetPlayerExperienceValue(level).playerXP;
-        while (value >= num)
+        int levelXP = DataManager.GetPlayerExperienceValue(level).playerXP;
+        while (value >= levelXP)
         {
             level++;
-            num = DataManager.GetPlayerExperienceValue(level).playerXP;
+            levelXP = DataManager.GetPlayerExperienceValue(level).playerXP;
         }
         return level;
     }
@@ -295,13 +295,13 @@ public class PlayerDataManager
     /// </summary>
     public static int GetCurrentSelectMission(string region)
     {
-        int num;
-        if (!selectMissions.TryGetValue(region, out num))
+        int mission;
+        if (!selectMissions.TryGetValue(region, out mission))
         {
-            num = -1;
-            selectMissions.Add(region, num);
+            mission = -1;
+            selectMissions.Add(region, mission);
         }
-        return num;
+        return mission;
     }
 
     public static int GetCurrentSpecialOfferState()
@@ -355,16 +355,16 @@ public class PlayerDataManager
         {
             return -1L;
         }
-        long num = (DEFAULT_ENERGY - playerEnergy - 1) * ENERGY_RETIME;
+        long intervalSeconds = (DEFAULT_ENERGY - playerEnergy - 1) * ENERGY_RETIME;
         long ticks = DateTime.UtcNow.AddMilliseconds(timeOffsetMillis).Ticks;
-        long num3 = NextEnergyTime.Ticks - ticks;
+        long nextTicks = NextEnergyTime.Ticks - ticks;
         // A tick that is already due counts as zero seconds, not as a negative time.
-        if (num3 <= -1L)
+        if (nextTicks <= -1L)
         {
-            num3 = 0L;
+            nextTicks = 0L;
         }
-        TimeSpan span = new TimeSpan(num3);
-        return (num + ((long)span.TotalSeconds));
+        TimeSpan span = new TimeSpan(nextTicks);
+        return (intervalSeconds + ((long)span.TotalSeconds));
     }
 
     public static DateTime GetFirstStartGameTime()
@@ -469,11 +469,11 @@ public class PlayerDataManager
     public static float GetPlayerLevelProgress()
     {
         int level = GetPlayerLevel() - 1;
-        PlayerXpData data = DataManager.GetPlayerExperienceValue(level);
-        PlayerXpData data2 = DataManager.GetPlayerExperienceValue(level + 1);
-        int num2 = PlayerPrefs.GetInt("player_level_value_", 0);
-        float num3 = data2.playerXP - data.playerXP;
-        return Mathf.Clamp01((((float)num2) - data.playerXP) / num3);
+        PlayerXpData currentData = DataManager.GetPlayerExperienceValue(level);
+        PlayerXpData nextData = DataManager.GetPlayerExperienceValue(level + 1);
+        int playerValue = PlayerPrefs.GetInt("player_level_value_", 0);
+        float levelRange = nextData.playerXP - currentData.playerXP;
+        return Mathf.Clamp01((((float)playerValue) - currentData.playerXP) / levelRange);
     }
 
     public static int GetPlayerLevelupReward()
@@ -492,9 +492,9 @@ public class PlayerDataManager
     /// </summary>
     public static int GetRegisterLocalId()
     {
-        int num = PlayerPrefs.GetInt("RegisterLocalId_", 0);
+        int id = PlayerPrefs.GetInt("RegisterLocalId_", 0);
         PlayerPrefs.DeleteKey("RegisterLocalId_");
-        return num;
+        return id;
     }
 
     /// <summary>
@@ -513,24 +513,24 @@ public class PlayerDataManager
         {
             return -2;
         }
-        long num2 = 0L;
-        if (!long.TryParse(bonusTime, out num2))
+        long startTime = 0L;
+        if (!long.TryParse(bonusTime, out startTime))
         {
-            num2 = serverTime;
+            startTime = serverTime;
         }
         // bonusTime holds the day the streak started, not the day of the last claim, so claim k is
         // due exactly k days after the start. Example: start on day 100 with bonusIndex 2; day 103
         // gives 3 and day 104 gives 0.
-        long num3 = (serverTime / SECONDS_PER_DAY) - (num2 / SECONDS_PER_DAY);
-        if ((bonusIndex == -1) || (num3 > (bonusIndex + 1)))
+        long days = (serverTime / SECONDS_PER_DAY) - (startTime / SECONDS_PER_DAY);
+        if ((bonusIndex == -1) || (days > (bonusIndex + 1)))
         {
             return 0;
         }
-        if (num3 == (bonusIndex + 1))
+        if (days == (bonusIndex + 1))
         {
             return (bonusIndex + 1);
         }
-        if (num3 < (bonusIndex + 1))
+        if (days < (bonusIndex + 1))
         {
             return -1;
         }
@@ -558,8 +558,8 @@ public class PlayerDataManager
     /// </summary>
     public static int GetUpgrade(long state, int index)
     {
-        int num = (index * 4) + 1;
-        return (((int)(state >> num)) & 15);
+        int shift = (index * 4) + 1;
+        return (((int)(state >> shift)) & 15);
     }
 
     public static bool GetUpgradeHelpTips()
@@ -886,23 +886,23 @@ public class PlayerDataManager
         long serverTime = SingletonDontDestoryUnity<GameManger>.Prop_0.GetServerTime();
         if (serverTime >= 0L)
         {
-            long num2 = 0L;
-            if (!long.TryParse(bonusTime, out num2))
+            long startTime = 0L;
+            if (!long.TryParse(bonusTime, out startTime))
             {
-                num2 = serverTime;
+                startTime = serverTime;
             }
-            long num3 = (serverTime / SECONDS_PER_DAY) - (num2 / SECONDS_PER_DAY);
-            if ((bonusIndex == -1) || (num3 > (bonusIndex + 1)))
+            long days = (serverTime / SECONDS_PER_DAY) - (startTime / SECONDS_PER_DAY);
+            if ((bonusIndex == -1) || (days > (bonusIndex + 1)))
             {
                 bonusTime = serverTime.ToString();
                 bonusIndex = 0;
                 PlayerPrefs.SetInt("BonusCount", bonusIndex);
                 PlayerPrefs.SetString("BonusTime", bonusTime);
             }
-            else if (num3 == (bonusIndex + 1))
+            else if (days == (bonusIndex + 1))
             {
                 bonusIndex++;
-                bonusTime = num2.ToString();
+                bonusTime = startTime.ToString();
                 PlayerPrefs.SetString("BonusTime", bonusTime);
                 PlayerPrefs.SetInt("BonusCount", bonusIndex);
             }
@@ -1029,9 +1029,9 @@ public class PlayerDataManager
     /// </summary>
     public static long SetUpgrade(long state, int index, long value)
     {
-        int num = (index * 4) + 1;
-        long num2 = ~(15L << num);
-        return ((value << (index * 4) + 1) | (state & num2));
+        int shift = (index * 4) + 1;
+        long mask = ~(15L << shift);
+        return ((value << (index * 4) + 1) | (state & mask));
     }
 
     public static void SetUpgradeHelpTips()
@@ -1071,25 +1071,25 @@ public class PlayerDataManager
             if (elapsedRealTime > 0L)
             {
                 string str = PlayerPrefs.GetString("systmStartTime", "_");
-                long result = -1L;
-                if (!long.TryParse(str, out result))
+                long systemStartTime = -1L;
+                if (!long.TryParse(str, out systemStartTime))
                 {
-                    result = (DateTime.UtcNow.Ticks / TimeSpan.TicksPerMillisecond) - elapsedRealTime;
-                    PlayerPrefs.SetString("systmStartTime", result.ToString());
+                    systemStartTime = (DateTime.UtcNow.Ticks / TimeSpan.TicksPerMillisecond) - elapsedRealTime;
+                    PlayerPrefs.SetString("systmStartTime", systemStartTime.ToString());
                     PlayerPrefs.SetString("ElapsedRealTime", elapsedRealTime.ToString());
                 }
-                long num3 = 0L;
-                long num4 = ((DateTime.UtcNow.Ticks / TimeSpan.TicksPerMillisecond) - elapsedRealTime) - result;
-                if (Math.Abs(num4) > 2000L)
+                long lastElapsedRealTime = 0L;
+                long drift = ((DateTime.UtcNow.Ticks / TimeSpan.TicksPerMillisecond) - elapsedRealTime) - systemStartTime;
+                if (Math.Abs(drift) > 2000L)
                 {
                     string s = PlayerPrefs.GetString("ElapsedRealTime", "_");
-                    if (!long.TryParse(s, out num3))
+                    if (!long.TryParse(s, out lastElapsedRealTime))
                     {
-                        num3 = 0L;
+                        lastElapsedRealTime = 0L;
                     }
                     // A smaller elapsed time than stored means the device restarted, so the
                     // baseline is rebuilt and no correction is applied.
-                    if (elapsedRealTime < num3)
+                    if (elapsedRealTime < lastElapsedRealTime)
                     {
                         PlayerPrefs.SetString("ElapsedRealTime", elapsedRealTime.ToString());
                         PlayerPrefs.SetString("systmStartTime", ((DateTime.UtcNow.Ticks / TimeSpan.TicksPerMillisecond) - elapsedRealTime).ToString());
@@ -1097,9 +1097,9 @@ public class PlayerDataManager
                     }
                     else
                     {
-                        // Cancels the clock change. Example: a clock set 1 hour ahead gives num4 =
+                        // Cancels the clock change. Example: a clock set 1 hour ahead gives drift =
                         // 3,600,000 and an offset of -3,600,000 ms.
-                        timeOffsetMillis = -num4;
+                        timeOffsetMillis = -drift;
                     }
                 }
                 PlayerPrefs.SetString("ElapsedRealTime", elapsedRealTime.ToString());
@@ -1116,21 +1116,21 @@ public class PlayerDataManager
     {
         if (playerEnergy < DEFAULT_ENERGY)
         {
-            long num = DateTime.UtcNow.AddMilliseconds(timeOffsetMillis).Ticks - datatime.Ticks;
-            if (num > 0L)
+            long elapsed = DateTime.UtcNow.AddMilliseconds(timeOffsetMillis).Ticks - datatime.Ticks;
+            if (elapsed > 0L)
             {
-                TimeSpan span = new TimeSpan(num);
-                num = (long)span.TotalSeconds;
-                int num2 = (int)(num / ENERGY_RETIME);
-                if (num2 > 0)
+                TimeSpan span = new TimeSpan(elapsed);
+                elapsed = (long)span.TotalSeconds;
+                int intervals = (int)(elapsed / ENERGY_RETIME);
+                if (intervals > 0)
                 {
-                    playerEnergy = playerEnergy + num2;
+                    playerEnergy = playerEnergy + intervals;
                     if (playerEnergy > DEFAULT_ENERGY)
                     {
                         playerEnergy = DEFAULT_ENERGY;
                     }
                     PlayerPrefs.SetInt("current_player_energy_", playerEnergy);
-                    UpdateDataTime(datatime.AddSeconds(num2 * ENERGY_RETIME));
+                    UpdateDataTime(datatime.AddSeconds(intervals * ENERGY_RETIME));
                 }
             }
         }
@@ -1213,13 +1213,13 @@ public class PlayerDataManager
 
     public static bool UseSummoner()
     {
-        int num = GetSummoner();
-        if (num <= 0)
+        int summoner = GetSummoner();
+        if (summoner <= 0)
         {
             return false;
         }
-        num--;
-        PlayerPrefs.SetInt("current_summoner_", num);
+        summoner--;
+        PlayerPrefs.SetInt("current_summoner_", summoner);
         return true;
     }
 
